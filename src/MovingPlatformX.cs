@@ -1,0 +1,30 @@
+using UnityEngine;
+
+public class MovingPlatformX : MonoBehaviour {
+
+    public float speed;
+    public float startPosition;
+    public float endPosition;
+
+	// Use this for initialization
+	void Start ()
+    {
+		
+	}
+	
+	// Update is called once per frame
+	void Update ()
+    {
+        // Only X changes, so Y and Z keep whatever else sets them.
+        transform.position = new Vector3(PingPong(Time.time * speed, startPosition, endPosition), transform.position.y, transform.position.z);
+	}
+
+    /// <summary>
+    /// Moves back and forth between minLength and maxLength. For example, 2 and 6 with t = 5 gives
+    /// 5.
+    /// </summary>
+    float PingPong (float t, float minLength, float maxLength)
+    {
+        return Mathf.PingPong(t, maxLength - minLength) + minLength;
+    }
+}
