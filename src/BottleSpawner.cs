@@ -33,7 +33,7 @@ public class BottleSpawner : MonoBehaviour
         // There is one slot per allowed bottle. A bottleMax of zero leaves the array empty, so the
         // loop below never runs.
         bottles = new GameObject[bottleMax];
-        player = new Player();
+        player = FindObjectOfType<Player>();
 
         for(int i = 0;i<bottleMax;i++)
             if (i != 0)

@@ -16,14 +16,14 @@ public class Sunray : MonoBehaviour {
     {
         // Found by name once. An object called "Player" must exist when this starts.
         player = GameObject.Find("Player");
-        Vector3 direction = (player.transform.position - transform.position).normalized;
+        direction = (player.transform.position - transform.position).normalized;
 		
 	}
 
     void Update()
     {
         float distance = (player.transform.position - transform.position).magnitude;
-        Vector3 move = transform.position - direction * speed;
+        Vector3 move = -direction * speed;
         transform.position -= move;
         print(move);
     }

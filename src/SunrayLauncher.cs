@@ -20,12 +20,12 @@ public class SunrayLauncher : MonoBehaviour {
     /// </summary>
     IEnumerator FireAtPlayer()
     {
+        yield return new WaitForSeconds(10);
+
         if (skip == true)
             skip = false;
         else
             Destroy(sunRay);
-
-        yield return new WaitForSeconds(10);
 
         sunRay = (GameObject)Instantiate(SunRay);
         // Restarts itself by name instead of looping.
