@@ -21,6 +21,13 @@ public class HealthTests
         return health;
     }
 
+    static Health Thirsty()
+    {
+        Scene.New();
+        Scene.Blur();
+        return Thirst(Scene.Player());
+    }
+
     [Fact]
     public void PlayerHealthDrainsFillsTheSliderAndLoadsDeadMenuBelowZero()
     {
@@ -94,9 +101,7 @@ public class HealthTests
     [Fact]
     public void WaterHealthDrainsAndFireballsCostThirty()
     {
-        Scene.New();
-        Scene.Blur();
-        var health = Thirst(Scene.Player());
+        var health = Thirsty();
         Scene.Run(2);
         Assert.InRange(health.health, 98.99f, 99.01f);
         Assert.InRange(health.slider.value, 0.9899f, 0.9901f);
@@ -108,11 +113,8 @@ public class HealthTests
     [Fact]
     public void WaterRefillsFifteenUpToAHundred()
     {
-        Scene.New();
-        Scene.Blur();
-        var player = Scene.Player();
-        var health = Thirst(player);
-        player.AddComponent<Pickup>();
+        var health = Thirsty();
+        health.gameObject.AddComponent<Pickup>();
         Scene.Run(0.02f);
         health.health = 50;
         var water = Scene.Box("Water", 0, 1.5f, 0, "Water");
