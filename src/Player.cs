@@ -39,9 +39,8 @@ public class Player : Human {
 
         if (sliding == true)
         {
-            // This impulse is applied every frame on a ramp, so the total push grows with frame
-            // rate.
-            rigidBody.AddForce(new Vector3(0, 0, 10), ForceMode.Impulse);
+            // Scaled by deltaTime, so the push is 10 per second whatever the frame rate.
+            rigidBody.AddForce(new Vector3(0, 0, 10) * Time.deltaTime, ForceMode.Impulse);
         }
         
     }

@@ -106,7 +106,7 @@ public class PlayerHealth : MonoBehaviour {
     {
         anim.SetBool("Damaged", true);
         currentHealth -= amount;
-        healthSlider.value = currentHealth;
+        healthSlider.value = currentHealth / 100f;
         // The dead flag makes Death run once.
         if (currentHealth <= 0f && !dead)
         {
@@ -124,7 +124,7 @@ public class PlayerHealth : MonoBehaviour {
     public void healDamage (float amount)
     {
         currentHealth += amount;
-        healthSlider.value = currentHealth;
+        healthSlider.value = currentHealth / 100f;
     }
 
     void OnCollisionEnter(Collision other)

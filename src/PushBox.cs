@@ -19,8 +19,8 @@ public class PushBox : MonoBehaviour {
         if (collider.gameObject.tag == "PushBox")
         {
             GameObject pushBox = collider.gameObject;
-            // A single default-mode force of 1 along world X, applied only on first contact.
-            pushBox.GetComponent < Rigidbody > ().AddForce(new Vector3(1, 0, 0));
+            // A single impulse of 1 along world X, applied only on first contact.
+            pushBox.GetComponent < Rigidbody > ().AddForce(new Vector3(1, 0, 0), ForceMode.Impulse);
         }
     }
 }

@@ -1,4 +1,6 @@
+#if UNITY_EDITOR
 using UnityEditor;
+#endif
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -6,6 +8,10 @@ public class QuitOnClick : MonoBehaviour
 {
  public void Quit()
  {
+#if UNITY_EDITOR
 	 UnityEditor.EditorApplication.isPlaying = false;
+#else
+	 Application.Quit();
+#endif
  }
 }

@@ -31,6 +31,7 @@ public class Ramp : MonoBehaviour
 
                 Ramps = (GameObject)Instantiate(ramp, Rampspawn, Rotation);
                 rampThere = true;
+                rampTime = 5;
 
                 Ramps.transform.localScale = new Vector3(2.53f, 0.14f, 3.38f);
                 Ramps.transform.Rotate(new Vector3(-20, 0, 0));
@@ -40,8 +41,7 @@ public class Ramp : MonoBehaviour
             }
         }
 
-        // The timer runs whether or not a ramp exists, so a ramp lasts anywhere from 0 to 5
-        // seconds.
+        // The timer restarts when a ramp is placed, so each ramp lasts 5 seconds.
         rampTime -= Time.deltaTime;
 
         if (rampTime < 0)

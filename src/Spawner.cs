@@ -11,8 +11,8 @@ public class Spawner : MonoBehaviour {
     // Use this for initialization
     void Start ()
     {
-        // sets the array's values to spawn points
-        spawnPoints = GetComponentsInChildren<Transform>();
+        // sets the array's values to spawn points: the children, without the spawner's own transform
+        spawnPoints = System.Array.FindAll(GetComponentsInChildren<Transform>(), t => t != transform);
 	}
 
     // function for spawning enemies

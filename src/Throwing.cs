@@ -42,11 +42,11 @@ public class Throwing : MonoBehaviour {
 
 		// Calculate distance to target 
 		float target_Distance = Vector3.Distance (proj.transform.position, Target.position);
-		if(target_Distance < 10){
+		if(target_Distance <= 15){
 			this.target_Distance = target_Distance;
 		}else if(target_Distance > 15 && target_Distance < 20) {
 			this.target_Distance = (target_Distance + 5f);
-		}else if(target_Distance > 20){
+		}else if(target_Distance >= 20){
 			this.target_Distance = (target_Distance + 10f);
 		}
 

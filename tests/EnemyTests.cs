@@ -62,34 +62,36 @@ public class EnemyTests
     }
 
     [Fact]
-    public void PlayerEnteringTheSpawnerMakesTwoEnemiesAtOnePoint()
+    public void PlayerEnteringTheSpawnerMakesTwoEnemiesAtItsPoint()
     {
         Scene.New();
         var player = Scene.Box("Player", 0, 0.5f, -20, "Player");
-        var spawner = Scene.Box("Spawner", trigger: true).AddComponent<Spawner>();
-        Scene.Make("Point", 5, 0, 5).transform.SetParent(spawner.transform);
-        spawner.enemies = Scene.Template("Enemy");
-        spawner.enemies.AddComponent<Enemy>();
+        var template = Scene.Template("Enemy");
+        template.AddComponent<Enemy>();
+        var spawners = new Spawner[8];
+        for (var i = 0; i < spawners.Length; i++)
+        {
+            spawners[i] = Scene.Box("Spawner", trigger: true).AddComponent<Spawner>();
+            Scene.Make("Point", 5, 0, 5).transform.SetParent(spawners[i].transform);
+            spawners[i].enemies = template;
+        }
         Scene.Run(0.02f);
         player.transform.position = Vector3.zero;
         Scene.Run(0.02f);
-        Assert.True(spawner == null);
-        var first = GameObject.Find("Enemy(Clone)");
-        first.SetActive(false);
-        var second = GameObject.Find("Enemy(Clone)");
-        second.SetActive(false);
-        Assert.Null(GameObject.Find("Enemy(Clone)"));
-        Assert.Equal(first.transform.position, second.transform.position);
-        Assert.Contains(first.transform.position, new[] { Vector3.zero, new Vector3(5, 0, 5) });
+        Assert.All(spawners, s => Assert.True(s == null));
+        var count = 0;
+        for (GameObject e; (e = GameObject.Find("Enemy(Clone)")) != null; count++)
+        {
+            Assert.Equal(new Vector3(5, 0, 5), e.transform.position);
+            e.SetActive(false);
+        }
+        Assert.Equal(16, count);
     }
 
     [Fact]
     public void ThrowsEveryFiveSecondsOntoTheTargetAndRemovesTheProjectile()
     {
-        Scene.New();
-        var thrower = Scene.Make("Thrower").AddComponent<Throwing>();
-        thrower.Target = Scene.Make("Target", 0, 0, 8).transform;
-        thrower.projectile = Scene.Template("Fireball");
+        var thrower = Thrower(8);
         Scene.Run(5.4f);
         Assert.Null(GameObject.Find("Fireball(Clone)"));
         Scene.Run(0.2f);
@@ -103,6 +105,20 @@ public class EnemyTests
         Assert.True(proj != null);
         Scene.Run(0.4f);
         Assert.True(proj == null);
+
+        // A target between 10 and 15 units away is hit too.
+        thrower = Thrower(12);
+        Scene.Run(7.4f);
+        Assert.True(Vector3.Distance(GameObject.Find("Fireball(Clone)").transform.position, thrower.Target.position) < 0.5f);
+    }
+
+    static Throwing Thrower(float targetZ)
+    {
+        Scene.New();
+        var thrower = Scene.Make("Thrower").AddComponent<Throwing>();
+        thrower.Target = Scene.Make("Target", 0, 0, targetZ).transform;
+        thrower.projectile = Scene.Template("Fireball");
+        return thrower;
     }
 
     [Fact]

@@ -64,9 +64,16 @@ public class PlayerTests
         var ramp = Scene.Box("Ramp", 0, -0.5f, 0);
         ramp.transform.localScale = new Vector3(4, 1, 100);
         ramp.layer = 9;
-        Scene.Run(0.1f);
+        Scene.Run(1);
         Assert.True(player.sliding);
-        Assert.InRange(go.transform.position.z, 0.7f, 1.1f);
+        Assert.InRange(go.transform.position.z, 0.15f, 0.25f);
+
+        // The push follows game time, so a pause on the ramp stores none.
+        Time.timeScale = 0;
+        Scene.Run(1);
+        Time.timeScale = 1;
+        Scene.Run(0.02f);
+        Assert.InRange(go.transform.position.z, 0.15f, 0.26f);
     }
 
     [Fact]
