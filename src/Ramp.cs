@@ -29,7 +29,7 @@ public class Ramp : MonoBehaviour
                 // Placed 3 units in front of this object.
                 Vector3 Rampspawn = Position + Direction * Distance;
 
-                Ramps = (GameObject)Instantiate(ramp, Rampspawn, Rotation);
+                Ramps = Instantiate(ramp, Rampspawn, Rotation);
                 rampThere = true;
                 rampTime = 5;
 

@@ -29,7 +29,7 @@ public class Spawner : MonoBehaviour {
         for (int i =0; i < 2; i++)
         {
             // Both enemies appear at the same point and rotation.
-            GameObject Opponents = Instantiate(enemies, spawnPoints[RandomIndex].position, spawnPoints[RandomIndex].rotation) as GameObject;
+            Instantiate(enemies, spawnPoints[RandomIndex].position, spawnPoints[RandomIndex].rotation);
         }
     }
 

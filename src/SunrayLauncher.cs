@@ -27,7 +27,7 @@ public class SunrayLauncher : MonoBehaviour {
         else
             Destroy(sunRay);
 
-        sunRay = (GameObject)Instantiate(SunRay);
+        sunRay = Instantiate(SunRay);
         // Restarts itself by name instead of looping.
         StartCoroutine("FireAtPlayer");
     }

@@ -37,7 +37,7 @@ public class Throwing : MonoBehaviour {
 	{      
 		yield return new WaitForSeconds (0.5f);
 
-		GameObject proj = Instantiate (projectile, new Vector3(0.0f,0.0f,0.0f), Quaternion.identity) as GameObject;
+		GameObject proj = Instantiate (projectile, Vector3.zero, Quaternion.identity);
 		proj.transform.position = myTransform.position + new Vector3(0,0.0f,0);
 
 		// Calculate distance to target 

@@ -22,7 +22,7 @@ public class Wall : MonoBehaviour {
 		if (Input.GetButtonDown ("Fire1") && !wallIsErect) {
 			spawnPoint = player.transform.position + (player.transform.forward * offset);
 			spawnPoint.y -= 2f;
-			wall2 = (GameObject)Instantiate (wall, spawnPoint, player.transform.rotation);
+			wall2 = Instantiate (wall, spawnPoint, player.transform.rotation);
 			wallIsErect = true;
 			//Stays active for a certain time until it deletes itself
 			if(wallIsErect)

@@ -24,7 +24,7 @@ public class Wave : MonoBehaviour {
         {
             spawnPoint = spawn.transform.position;
             spawnPoint.x = spawnPoint.x + 5;
-            SineWave = GameObject.Instantiate(wave, spawnPoint, Quaternion.identity) as GameObject;
+            SineWave = GameObject.Instantiate(wave, spawnPoint, Quaternion.identity);
 
             SineWave.transform.localEulerAngles = new Vector3(0, 0, 90); // Added to make sine wave flat, makes start easier
             waveCreated = true;
