@@ -22,10 +22,10 @@ public class BottleSpawner : MonoBehaviour
     void Awake()
     {
         Vector3 groundScale = GameObject.Find("Ground").transform.localScale;
-        spawnXMin = GameObject.Find("Ground").transform.localScale.x * GameObject.Find("Ground").transform.localScale.z * -1;
-        spawnXMax = GameObject.Find("Ground").transform.localScale.x * GameObject.Find("Ground").transform.localScale.z;
-        spawnZMin = GameObject.Find("Ground").transform.localScale.z * GameObject.Find("Ground").transform.localScale.x * -1;
-        spawnZMax = GameObject.Find("Ground").transform.localScale.z * GameObject.Find("Ground").transform.localScale.x;
+        spawnXMin = groundScale.x * groundScale.z * -1;
+        spawnXMax = groundScale.x * groundScale.z;
+        spawnZMin = groundScale.z * groundScale.x * -1;
+        spawnZMax = groundScale.z * groundScale.x;
     }
 
      void Start()

@@ -115,12 +115,9 @@ public class Enemy : Human
     {
         if (player != null)
         {
-            Vector3 direction = (player.transform.position - transform.position).normalized;
-
-
             float distanceToTarget = (target.transform.position - transform.position).magnitude;
 
-            float speedOneOld = moveSpeed * Time.deltaTime;
+            float step = moveSpeed * Time.deltaTime;
             transform.LookAt(target);
 
             // The enemy stops within 2 units and flags close. MoveTowards never overshoots, e.g.
@@ -128,7 +125,7 @@ public class Enemy : Human
             if (distanceToTarget > 2.0f)
             {   
                 close = false;
-                transform.position = Vector3.MoveTowards(transform.position, target.position, speedOneOld);
+                transform.position = Vector3.MoveTowards(transform.position, target.position, step);
 
             }
             else

@@ -22,7 +22,6 @@ public class Sunray : MonoBehaviour {
 
     void Update()
     {
-        float distance = (player.transform.position - transform.position).magnitude;
         Vector3 move = -direction * speed;
         transform.position -= move;
         print(move);

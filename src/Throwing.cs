@@ -38,7 +38,7 @@ public class Throwing : MonoBehaviour {
 		yield return new WaitForSeconds (0.5f);
 
 		GameObject proj = Instantiate (projectile, Vector3.zero, Quaternion.identity);
-		proj.transform.position = myTransform.position + new Vector3(0,0.0f,0);
+		proj.transform.position = myTransform.position;
 
 		// Calculate distance to target 
 		float target_Distance = Vector3.Distance (proj.transform.position, Target.position);
